@@ -1,0 +1,14 @@
+namespace KOSManager.My {
+    /// <summary>
+    /// Provides access to the computer and file system.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    internal class MyComputer : Microsoft.VisualBasic.Devices.Computer {
+        
+        [global::System.Diagnostics.DebuggerHiddenAttribute()]
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+        public MyComputer() {
+        }
+    }
+}
