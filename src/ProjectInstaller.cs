@@ -63,7 +63,15 @@ namespace KOSManager
 			[System.Diagnostics.DebuggerNonUserCode(), System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			set
 			{
+				if (_ServiceInstaller1 != null)
+				{
+					_ServiceInstaller1.AfterInstall -= ServiceInstaller1_AfterInstall;
+				}
 				_ServiceInstaller1 = value;
+				if (_ServiceInstaller1 != null)
+				{
+					_ServiceInstaller1.AfterInstall += ServiceInstaller1_AfterInstall;
+				}
 			}
 		}
 		//NOTE: The following procedure is required by the Component Designer

@@ -62,5 +62,21 @@ namespace KOSManager
 			System.IO.File.Delete(script + ".out");
 		}
 
+		[Fact]
+		public void InstallMarksTheServiceInteractive()
+		{
+			string path = "SYSTEM\\CurrentControlSet\\Services\\KOSManager";
+			Registry.LocalMachine.CreateSubKey(path).SetValue("Type", 0x10);
+			ProjectInstaller installer = new ProjectInstaller();
+			Assert.Equal(2, installer.Installers.Count);
+			Assert.Equal(System.ServiceProcess.ServiceAccount.LocalSystem, ((System.ServiceProcess.ServiceProcessInstaller)installer.Installers[0]).Account);
+			Assert.Equal("KOSManager", ((System.ServiceProcess.ServiceInstaller)installer.Installers[1]).ServiceName);
+			MethodInfo afterInstall = typeof(System.Configuration.Install.Installer).GetMethod("OnAfterInstall", Hidden);
+			afterInstall.Invoke(installer.Installers[1], new object[] { new System.Collections.Hashtable() });
+			Assert.Equal(0x110, Registry.LocalMachine.OpenSubKey(path).GetValue("Type"));
+			Registry.LocalMachine.DeleteSubKeyTree(path);
+			afterInstall.Invoke(installer.Installers[1], new object[] { new System.Collections.Hashtable() });
+			Assert.Null(Registry.LocalMachine.OpenSubKey(path));
+		}
 	}
 }
