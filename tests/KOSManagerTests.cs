@@ -22,11 +22,22 @@ namespace KOSManager
 
 		static bool Until(Func<bool> done)
 		{
-			for (int i = 0; i < 100 && !done(); i++)
+			for (int i = 0; i < 100; i++)
 			{
+				try
+				{
+					if (done())
+					{
+						return true;
+					}
+				}
+				catch (System.IO.IOException)
+				{
+					// a process that ends while its /proc file is read: look again
+				}
 				System.Threading.Thread.Sleep(50);
 			}
-			return done();
+			return false;
 		}
 
 		[Fact]
